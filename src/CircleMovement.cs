@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CircleMovement : MonoBehaviour
+{
+	public Transform targetPoint;
+	private Vector3 point;
+	public float speedMod = 1.0f;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		transform.LookAt(point);
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// Turns 20 * speedMod degrees per second about the vertical axis through targetPoint.
+		transform.RotateAround(targetPoint.transform.position, new Vector3(0f, 0.1f, 0f), 20 * Time.deltaTime * speedMod);
+	}
+}
