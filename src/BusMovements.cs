@@ -82,6 +82,7 @@ public class BusMovements : MonoBehaviour
         if (Col.gameObject.tag == "SchoolStop")
         {
             busAtSchool = true;
+            busAtStop = false;
             KidAnimMovement.MoveBus = false;
             doorMovement.OpenDoor = true;
             // Reaching school activates every child of the bus.

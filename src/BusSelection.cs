@@ -51,6 +51,7 @@ public class BusSelection : MonoBehaviour
 			MoveCounter--;
 			backBool = false;
 		}
+		activeBus = MoveCounter;
 	}
 
 	public void OnNext(){

@@ -49,9 +49,10 @@ public class CarSelectionManager : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // Holding R clears the three purchase flags.
+        // Holding R clears the three purchase flags and the coins.
         if (Input.GetKey(KeyCode.R))
         {
+            totalCoins = 0;
             PlayerPrefs.SetInt("Car01Purchased", 0);
             PlayerPrefs.SetInt("Car02Purchased", 0);
             PlayerPrefs.SetInt("Car03Purchased", 0);

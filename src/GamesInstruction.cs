@@ -20,9 +20,9 @@ public class GamesInstruction : MonoBehaviour {
 	}
 	
 	void Update () {
-        // Outside "scene1" LetsStart is forced true every frame, so the tutorial never gates play;
-        // in "scene1" it waits for Navigation to set starterBool.
-        if (Application.loadedLevelName != "scene1")
+        // Outside "Scene1" LetsStart is forced true every frame; in "Scene1" it waits for
+        // Navigation to set starterBool.
+        if (Application.loadedLevelName != "Scene1")
         {
             LetsStart = true;
         }

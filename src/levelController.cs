@@ -43,9 +43,10 @@ public class levelController : MonoBehaviour {
 		}
 
 		if (BusMovements.busAtSchool && KidAnimMovement.MoveBus ) {
-			// Adds this run's dollars to the saved total; a missing key reads as 0, so stored 40
-			// plus 15 earned gives 55.
-			PlayerPrefs.SetInt ("Amount", PlayerPrefs.GetInt ("Amount") + reward.DollarsCount);
+			// Adds this run's dollars to the saved total once, before the panel shows; a missing key
+			// reads as 0, so stored 40 plus 15 earned gives 55.
+			if (!MissionCompletePannel.activeSelf)
+				PlayerPrefs.SetInt ("Amount", PlayerPrefs.GetInt ("Amount") + reward.DollarsCount);
 
 			if (Application.loadedLevelName == "Scene1") {
 				PlayerPrefs.SetInt ("Level01",1);

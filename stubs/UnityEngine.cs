@@ -313,7 +313,7 @@ namespace UnityEngine
         public static object levelToLoad;
         public static int loadedLevel { get; set; }
         public static string loadedLevelName { get; set; }
-        public static bool quitting { get; private set; }
+        public static bool quitting;
         public static string openedURL { get; private set; }
 
         public static void LoadLevel(int index) { levelToLoad = index; }
