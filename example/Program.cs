@@ -30,7 +30,7 @@ public static class Host
         switch (words.FirstOrDefault())
         {
             case "load": Load(words[1]); break;
-            case "tap": GameObject.Find(words[1]).SendMessage(words[2]); LoadRequested(); break;
+            case "tap": Tap(words[1], words[2]); break;
             case "key": Key(Enum.Parse<KeyCode>(words[1])); break;
             case "drive": Drive(GameObject.Find(words[1])); break;
             case "run": Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
@@ -61,6 +61,16 @@ public static class Host
     {
         if (Application.levelToLoad is int index) Load(Scenes[index]);
         else if (Application.levelToLoad is string name) Load(name);
+    }
+
+    // A tap reaches OBJECT's scripts only through a shown button whose OnClick calls METHOD there.
+    static void Tap(string target, string method)
+    {
+        var button = PlayerLoop.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Button>())
+            .FirstOrDefault(b => b != null && b.target.name == target && b.onClick == method);
+        if (button == null) throw new InvalidOperationException("no button shown for " + target + " " + method);
+        button.target.SendMessage(method);
+        LoadRequested();
     }
 
     static void Run(float seconds)
@@ -106,6 +116,7 @@ public static class Host
             if (o.GetComponent<Text>() is Text text && text.enabled) seen += " \"" + text.text + "\"";
             if (o.GetComponent<Animation>()?.playing != null) seen += " clip " + o.GetComponent<Animation>().playing;
             if (o.GetComponent<AudioSource>()?.isPlaying == true) seen += " sound played";
+            if (o.GetComponent<Button>() is Button button) seen += " tap " + button.target.name + " " + button.onClick;
             if (seen != "") Console.WriteLine("  " + o.name + ":" + seen);
         }
         Console.WriteLine("banners: " + string.Join(", ", admob.Admob.Instance().banners));
@@ -129,6 +140,15 @@ public static class Host
         return o;
     }
 
+    static GameObject Button(string name, GameObject target, string onClick, GameObject parent = null, bool active = true)
+    {
+        var o = Make(name, parent: parent, active: active);
+        var button = o.AddComponent<Button>();
+        button.target = target;
+        button.onClick = onClick;
+        return o;
+    }
+
     static Camera MainCamera(Vector3 at) => Make("Main Camera", at, tag: "MainCamera").AddComponent<Camera>();
 
     static Texture[] Paints() => Enumerable.Range(0, 3).Select(i => new Texture { name = "Paint" + i }).ToArray();
@@ -140,14 +160,16 @@ public static class Host
     {
         MainCamera(new Vector3(0, 1, -15));
         var cars = Make("CarSelectionManager").AddComponent<CarSelectionManager>();
+        Button("NextButton", cars.gameObject, "Next");
+        Button("PreviousButton", cars.gameObject, "Previous");
         cars.objects = Enumerable.Range(0, 4).Select(i => Visible("Car" + i, new Vector3(10 * i, 0, 0))).ToArray();
         cars.price = new[] { 0, 500, 1000, 1500 };
         cars.totalCoinsText = Make("CoinsText").AddComponent<Text>();
-        cars.selectBtn = Make("Select");
-        cars.purchaseBtn = Make("Purchase");
-        cars.btn500 = Make("Buy500");
-        cars.btn1000 = Make("Buy1000");
-        cars.btn1500 = Make("Buy1500");
+        cars.selectBtn = Button("Select", cars.gameObject, "Select");
+        cars.purchaseBtn = Button("Purchase", cars.gameObject, "Purchase");
+        cars.btn500 = Button("Buy500", cars.gameObject, "Purchase");
+        cars.btn1000 = Button("Buy1000", cars.gameObject, "Purchase");
+        cars.btn1500 = Button("Buy1500", cars.gameObject, "Purchase");
         cars.addCoinsPanel = Make("AddCoinsPanel", active: false);
     }
 
@@ -157,9 +179,13 @@ public static class Host
         var paints = Make("BusSelectionManager").AddComponent<BusSelectionManager>();
         paints.bus = Visible("Bus");
         paints.busTextures = Paints();
-        paints.selectButton = Make("SelectButton");
+        Button("NextButton", paints.gameObject, "Next");
+        Button("PreviousButton", paints.gameObject, "Previous");
+        paints.selectButton = Button("SelectButton", paints.gameObject, "Select");
         paints.lockButton = Make("LockButton");
         paints.quitPannel = Make("QuitPanel", active: false);
+        Button("YesButton", paints.gameObject, "OnYes", paints.quitPannel);
+        Button("NoButton", paints.gameObject, "OnNo", paints.quitPannel);
     }
 
     static void BusShowroom()
@@ -170,9 +196,9 @@ public static class Host
         showroom.Bus2 = Visible("Bus2", new Vector3(-50, 0, 0));
         showroom.Bus3 = Visible("Bus3", new Vector3(-100, 0, 0));
         showroom.Vehicals = new[] { showroom.Bus1, showroom.Bus2, showroom.Bus3 };
-        showroom.Next = Make("Next");
-        showroom.Back = Make("Back");
-        showroom.SelectBus = Make("SelectBus");
+        showroom.Next = Button("Next", showroom.gameObject, "OnNext");
+        showroom.Back = Button("Back", showroom.gameObject, "onBack");
+        showroom.SelectBus = Button("SelectBus", showroom.gameObject, "onSelectBus");
         showroom.Bus2Price = Make("Bus2Price", active: false);
         showroom.Bus3Price = Make("Bus3Price", active: false);
         showroom.mainPoint = Make("MainPoint").transform;
@@ -229,19 +255,32 @@ public static class Host
         pause.PauseMenu = Make("PauseMenu", active: false);
         pause.MissionFailedPannel = missionFailed;
         pause.loadingPannel = loading;
+        Button("PauseButton", pause.gameObject, "OnPause");
+        Button("ResumeButton", pause.gameObject, "OnResume", pause.PauseMenu);
+        Button("HomeButton", pause.gameObject, "onHome", pause.PauseMenu);
+        Button("ReplayButton", pause.gameObject, "onReplay", pause.PauseMenu);
+        Button("RateButton", pause.gameObject, "onRateUs", pause.PauseMenu);
+        Button("FailedHomeButton", pause.gameObject, "onHome", missionFailed);
+        Button("FailedReplayButton", pause.gameObject, "onReplay", missionFailed);
 
         var level = Make("LevelController").AddComponent<levelController>();
         level.MissionCompletePannel = Make("MissionComplete");
         level.rateUsPannel = Make("RateUs", parent: level.MissionCompletePannel);
         level.quitPannel = Make("QuitPanel");
         level.loadingPannel = loading;
+        Button("RateYesButton", level.gameObject, "onRateUsYes", level.rateUsPannel);
+        Button("LaterButton", level.gameObject, "onLater", level.rateUsPannel);
+        Button("NextLevelButton", level.gameObject, "onNext", level.MissionCompletePannel);
+        Button("ReplayLevelButton", level.gameObject, "onReplay", level.MissionCompletePannel);
+        Button("QuitYesButton", level.gameObject, "onQuitYes", level.quitPannel);
+        Button("QuitNoButton", level.gameObject, "onQuitNo", level.quitPannel);
 
         var guide = Make("GamesInstruction").AddComponent<GamesInstruction>();
         guide.InstuctPannel = Make("Instructions");
-        guide.PadelB = Make("PedalButton", parent: guide.InstuctPannel);
-        guide.ReverseB = Make("ReverseButton", parent: guide.InstuctPannel, active: false);
-        guide.brakeB = Make("BrakeButton", parent: guide.InstuctPannel, active: false);
-        guide.navB = Make("NavigationButton", parent: guide.InstuctPannel, active: false);
+        guide.PadelB = Button("PedalButton", guide.gameObject, "Padel", guide.InstuctPannel);
+        guide.ReverseB = Button("ReverseButton", guide.gameObject, "Reverse", guide.InstuctPannel, false);
+        guide.brakeB = Button("BrakeButton", guide.gameObject, "Brake", guide.InstuctPannel, false);
+        guide.navB = Button("NavigationButton", guide.gameObject, "Navigation", guide.InstuctPannel, false);
         guide.MoneyB = Make("MoneyButton");
         guide.Arrow = Visible("Arrow", new Vector3(0, 2, 0), guide.InstuctPannel);
         guide.NowAction = false;
@@ -249,4 +288,11 @@ public static class Host
         var circling = Visible("Bird", new Vector3(10, 5, 30)).AddComponent<CircleMovement>();
         circling.targetPoint = Make("BirdCentre", new Vector3(0, 5, 30)).transform;
     }
+}
+
+// A UI button, as a scene wires it: its OnClick calls one method on the target's scripts.
+public class Button : Component
+{
+    public GameObject target;
+    public string onClick;
 }
