@@ -194,7 +194,8 @@ public static class Host
         showroom.mainCamera = MainCamera(new Vector3(0, 1, -15));
         showroom.Bus1 = Visible("Bus1");
         showroom.Bus2 = Visible("Bus2", new Vector3(-50, 0, 0));
-        showroom.Bus3 = Visible("Bus3", new Vector3(-100, 0, 0));
+        // Bus2 and Bus3 wait off-screen at Point1; each Next slides one out to Point2 and the next in.
+        showroom.Bus3 = Visible("Bus3", new Vector3(-50, 0, 0));
         showroom.Vehicals = new[] { showroom.Bus1, showroom.Bus2, showroom.Bus3 };
         showroom.Next = Button("Next", showroom.gameObject, "OnNext");
         showroom.Back = Button("Back", showroom.gameObject, "onBack");
@@ -203,7 +204,7 @@ public static class Host
         showroom.Bus3Price = Make("Bus3Price", active: false);
         showroom.mainPoint = Make("MainPoint").transform;
         showroom.Point1 = Make("Point1", new Vector3(-50, 0, 0)).transform;
-        showroom.Point2 = Make("Point2", new Vector3(-100, 0, 0)).transform;
+        showroom.Point2 = Make("Point2", new Vector3(50, 0, 0)).transform;
     }
 
     // Scene1 to Scene10: the bus, two stops 20 units apart with a child at each, and the school.
