@@ -246,8 +246,6 @@ namespace UnityEngine
         readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 
         public void SetBool(string name, bool value) { parameters[name] = value; }
-
-        public bool GetBool(string name) => parameters.TryGetValue(name, out bool value) && value;
     }
 
     public class AnimationClip : Object { }

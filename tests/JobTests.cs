@@ -22,24 +22,19 @@ public class JobTests : Played
     [Fact]
     public void EscapeAsksToQuitInTheMenuAndInALevel()
     {
-        Play("load BusSelection", "run 0.05", "key Escape");
-        Assert.True(Shown("QuitPanel"));
-        Assert.Equal(0, Time.timeScale);
-        Play("tap BusSelectionManager OnNo");
-        Assert.False(Shown("QuitPanel"));
-        Assert.Equal(1, Time.timeScale);
-        Play("key Escape", "tap BusSelectionManager OnYes");
-        Assert.True(Application.quitting);
-
-        Application.quitting = false;
-        Play("load Scene2", "run 0.05", "key Escape");
-        Assert.True(Shown("QuitPanel"));
-        Assert.Equal(0, Time.timeScale);
-        Play("tap LevelController onQuitNo");
-        Assert.False(Shown("QuitPanel"));
-        Assert.Equal(1, Time.timeScale);
-        Play("key Escape", "tap LevelController onQuitYes");
-        Assert.True(Application.quitting);
+        foreach (var (scene, menu, no, yes) in new[] {
+            ("BusSelection", "BusSelectionManager", "OnNo", "OnYes"), ("Scene2", "LevelController", "onQuitNo", "onQuitYes") })
+        {
+            Application.quitting = false;
+            Play("load " + scene, "run 0.05", "key Escape");
+            Assert.True(Shown("QuitPanel"));
+            Assert.Equal(0, Time.timeScale);
+            Play("tap " + menu + " " + no);
+            Assert.False(Shown("QuitPanel"));
+            Assert.Equal(1, Time.timeScale);
+            Play("key Escape", "tap " + menu + " " + yes);
+            Assert.True(Application.quitting);
+        }
     }
 
     [Fact]
