@@ -4,22 +4,40 @@
 using System;
 using System.Collections.Generic;
 
+namespace AdStandIns
+{
+    // One network's ad: loading makes it ready; showing prints it and uses it up.
+    internal class ReadyAd
+    {
+        readonly string network;
+        public bool ready { get; private set; }
+
+        public ReadyAd(string network) { this.network = network; }
+
+        public void Load() { ready = true; }
+
+        // False when no ad was ready.
+        public bool Show()
+        {
+            if (!ready) return false;
+            ready = false;
+            Console.WriteLine("ad: " + network);
+            return true;
+        }
+    }
+}
+
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
-        static bool ready;
+        static readonly AdStandIns.ReadyAd ad = new AdStandIns.ReadyAd("Unity Ads");
 
-        public static void Initialize(string gameId) { ready = true; }
+        public static void Initialize(string gameId) { ad.Load(); }
 
-        public static bool IsReady() => ready;
+        public static bool IsReady() => ad.ready;
 
-        public static void Show()
-        {
-            if (!ready) return;
-            ready = false;
-            Console.WriteLine("ad: Unity Ads");
-        }
+        public static void Show() { ad.Show(); }
     }
 }
 
@@ -53,7 +71,7 @@ namespace admob
     public class Admob
     {
         static Admob instance;
-        bool interstitialReady;
+        readonly AdStandIns.ReadyAd interstitial = new AdStandIns.ReadyAd("AdMob interstitial");
         // The banners on screen, by tag.
         public readonly SortedSet<string> banners = new SortedSet<string>();
         public event AdmobEventHandler interstitialEventHandler;
@@ -62,17 +80,14 @@ namespace admob
 
         public void initAdmob(string bannerId, string interstitialId) { }
 
-        public void loadInterstitial() { interstitialReady = true; }
+        public void loadInterstitial() { interstitial.Load(); }
 
-        public bool isInterstitialReady() => interstitialReady;
+        public bool isInterstitialReady() => interstitial.ready;
 
         // The viewer closes the ad at once, so onAdClosed follows the show.
         public void showInterstitial()
         {
-            if (!interstitialReady) return;
-            interstitialReady = false;
-            Console.WriteLine("ad: AdMob interstitial");
-            interstitialEventHandler?.Invoke(AdmobEvent.onAdClosed, "");
+            if (interstitial.Show()) interstitialEventHandler?.Invoke(AdmobEvent.onAdClosed, "");
         }
 
         public void showNativeBannerRelative(AdSize size, int position, int marginY, string id, string tag)
@@ -91,18 +106,13 @@ namespace StartApp
 {
     public static class StartAppWrapper
     {
-        static bool ready;
+        static readonly AdStandIns.ReadyAd ad = new AdStandIns.ReadyAd("StartApp");
 
         public static void init() { }
 
-        public static void loadAd() { ready = true; }
+        public static void loadAd() { ad.Load(); }
 
-        public static void showAd()
-        {
-            if (!ready) return;
-            ready = false;
-            Console.WriteLine("ad: StartApp");
-        }
+        public static void showAd() { ad.Show(); }
     }
 }
 
@@ -117,17 +127,12 @@ namespace Heyzap
 
     public static class HZInterstitialAd
     {
-        static bool ready;
+        static readonly AdStandIns.ReadyAd ad = new AdStandIns.ReadyAd("Heyzap");
 
-        public static void Fetch() { ready = true; }
+        public static void Fetch() { ad.Load(); }
 
-        public static bool IsAvailable() => ready;
+        public static bool IsAvailable() => ad.ready;
 
-        public static void Show()
-        {
-            if (!ready) return;
-            ready = false;
-            Console.WriteLine("ad: Heyzap");
-        }
+        public static void Show() { ad.Show(); }
     }
 }
