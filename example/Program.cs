@@ -42,10 +42,11 @@ public static class Host
 
     public static void Load(string scene)
     {
-        if (!Scenes.Contains(scene)) throw new ArgumentException("no scene " + scene);
+        int index = Array.IndexOf(Scenes, scene);
+        if (index < 0) throw new ArgumentException("no scene " + scene);
         PlayerLoop.Clear();
         Application.levelToLoad = null;
-        Application.loadedLevel = Array.IndexOf(Scenes, scene);
+        Application.loadedLevel = index;
         Application.loadedLevelName = scene;
         switch (scene)
         {
@@ -111,10 +112,11 @@ public static class Host
         foreach (var o in active)
         {
             string seen = "";
-            if (o.GetComponent<Renderer>() != null || o.GetComponent<Camera>() != null) seen += " " + o.transform.position;
-            if (o.GetComponent<Renderer>()?.material.mainTexture != null) seen += " texture " + o.GetComponent<Renderer>().material.mainTexture.name;
+            var renderer = o.GetComponent<Renderer>();
+            if (renderer != null || o.GetComponent<Camera>() != null) seen += " " + o.transform.position;
+            if (renderer?.material.mainTexture is Texture paint) seen += " texture " + paint.name;
             if (o.GetComponent<Text>() is Text text && text.enabled) seen += " \"" + text.text + "\"";
-            if (o.GetComponent<Animation>()?.playing != null) seen += " clip " + o.GetComponent<Animation>().playing;
+            if (o.GetComponent<Animation>()?.playing is string clip) seen += " clip " + clip;
             if (o.GetComponent<AudioSource>()?.isPlaying == true) seen += " sound played";
             if (o.GetComponent<Button>() is Button button) seen += " tap " + button.target.name + " " + button.onClick;
             if (seen != "") Console.WriteLine("  " + o.name + ":" + seen);
