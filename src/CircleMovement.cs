@@ -9,7 +9,7 @@ public class CircleMovement : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		transform.LookAt(point);
+		transform.LookAt(targetPoint.position);
 	}
 	
 	// Update is called once per frame

@@ -16,6 +16,7 @@ public class GamesInstruction : MonoBehaviour {
 
 	void Start () {
         Time.timeScale = 1;
+        LetsStart = false;
         PadelB.SetActive(true);
 	}
 	

@@ -83,9 +83,11 @@ public class KidAnimMovement : MonoBehaviour {
                         MoveBus = true;
                         KidAnim.SetBool("Walk", false);
                         KidAnim.SetBool("Idle", true);
-                        // Detached so the kid stays at school when the bus moves on.
+                        // Detached so the kid stays at school when the bus moves on; disabled, as index
+                        // has passed the last point of both arrays.
                         gameObject.transform.parent = null;
                         MoveBus = true;
+                        enabled = false;
                     }
                 
             }

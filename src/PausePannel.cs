@@ -137,7 +137,7 @@ public class PausePannel : MonoBehaviour {
 
     public void onRateUs()
     {
-        Application.OpenURL("market://com.example.city.pickup.student.school.apps");
+        Application.OpenURL("market://details?id=com.example.city.pickup.student.school.apps");
     }
 
     /// <summary>
@@ -151,6 +151,12 @@ public class PausePannel : MonoBehaviour {
             timer = -1;
             a.loadInterstitial();
         }
+    }
+
+    // The AdMob singleton outlives the scene, so its handler goes with the panel.
+    void OnDestroy()
+    {
+        admob.Admob.Instance().interstitialEventHandler -= AdClose;
     }
 
 

@@ -122,7 +122,7 @@ public class levelController : MonoBehaviour {
 
 	public void onRateUsYes(){
 		rateUsPannel.SetActive (false);
-		Application.OpenURL ("com.example.pickup.app");
+		Application.OpenURL ("market://details?id=com.example.pickup.app");
 	}
 
 	public void onLater(){

@@ -110,8 +110,10 @@ namespace UnityEngine
             foreach (var c in b.components.ToArray()) Call(c, "OnTriggerEnter", a.GetComponent<Collider>());
         }
 
+        // Unloads the scene: OnDestroy on each script that has woken, then its objects go.
         public static void Clear()
         {
+            foreach (var b in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started).ToList()) Call(b, "OnDestroy");
             objects.Clear();
             destroyed.Clear();
         }

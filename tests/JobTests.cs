@@ -148,6 +148,7 @@ public class JobTests : Played
         }
         Assert.True(Shown("MissionComplete"));
         Play("run 1");
+        Assert.DoesNotContain("KidAnimMovement.Update:", Log.ToString());
         Assert.Equal(40 + reward.DollarsCount, PlayerPrefs.GetInt("Amount"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level02"));
         Assert.Contains("banner up: com1", screen);
@@ -170,7 +171,7 @@ public class JobTests : Played
 
         Play(ThroughScene2.Skip(1).ToArray());
         Play("tap LevelController onRateUsYes");
-        Assert.Equal("com.example.pickup.app", Application.openedURL);
+        Assert.Equal("market://details?id=com.example.pickup.app", Application.openedURL);
         Assert.False(Shown("RateUs"));
         Play("tap LevelController onNext");
         Assert.Equal("LevelSelection", Application.loadedLevelName);
@@ -222,7 +223,7 @@ public class JobTests : Played
     [Fact]
     public void TheTutorialStepsInOrderAndLetsPlayStart()
     {
-        Play("load Scene1", "run 0.05", "tap GamesInstruction Padel", "tap GamesInstruction Reverse");
+        Play("load Scene2", "run 0.05", "load Scene1", "run 0.05", "tap GamesInstruction Padel", "tap GamesInstruction Reverse");
         Assert.Equal(new Vector3(2.5f, 2, 0), At("Arrow"));
         Assert.True(Shown("BrakeButton") && !Shown("ReverseButton") && !Shown("PedalButton"));
         Play("tap GamesInstruction Brake");

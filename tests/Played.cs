@@ -15,8 +15,12 @@ public abstract class Played
     protected static readonly string[] ThroughScene2 =
         { "load Scene2", "run 1", "drive BusStop1", "run 5", "drive BusStop2", "run 5", "drive School", "run 8" };
 
+    // The player's log (Debug.Log) of this test.
+    protected readonly StringWriter Log = new StringWriter();
+
     protected Played()
     {
+        Console.SetError(Log);
         PlayerPrefs.DeleteAll();
         reward.DollarsCount = 0;
         levelSelection.restart = false;
