@@ -223,7 +223,7 @@ public class JobTests : Played
     [Fact]
     public void TheTutorialStepsInOrderAndLetsPlayStart()
     {
-        Play("load Scene2", "run 0.05", "load Scene1", "run 0.05", "tap GamesInstruction Padel", "tap GamesInstruction Reverse");
+        Play("load Scene1", "run 0.05", "tap GamesInstruction Padel", "tap GamesInstruction Reverse");
         Assert.Equal(new Vector3(2.5f, 2, 0), At("Arrow"));
         Assert.True(Shown("BrakeButton") && !Shown("ReverseButton") && !Shown("PedalButton"));
         Play("tap GamesInstruction Brake");
