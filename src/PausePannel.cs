@@ -145,11 +145,10 @@ public class PausePannel : MonoBehaviour {
     /// </summary>
     void AdClose(string eventName, string msg)
     {
-        admob.Admob a = admob.Admob.Instance();
         if (eventName == admob.AdmobEvent.onAdClosed)
         {
             timer = -1;
-            a.loadInterstitial();
+            admob.Admob.Instance().loadInterstitial();
         }
     }
 
