@@ -33,15 +33,15 @@ public class GameTimer : MonoBehaviour
     {
         GameStartText.enabled = false;
         Timer1 -= Time.deltaTime;
-        int temp = (int)Timer1;
+        int seconds = (int)Timer1;
 
         // Seconds below 10 get a leading zero, so 2 minutes 7 seconds shows "2 :07".
-        if (temp >= 10)
-            TimerText.text = min + " :" + temp.ToString();
-        if (temp < 10)
-            TimerText.text = min + " :0" + temp.ToString();
+        if (seconds >= 10)
+            TimerText.text = min + " :" + seconds.ToString();
+        if (seconds < 10)
+            TimerText.text = min + " :0" + seconds.ToString();
         // Once the truncated seconds reach 0 a minute is taken and the seconds restart at 60.
-        if (temp <= 0)
+        if (seconds <= 0)
         {
             Debug.Log("min  " + min);
             min--;
@@ -51,7 +51,7 @@ public class GameTimer : MonoBehaviour
 
         // Fails when min has gone below 0; timeScale 0 then holds deltaTime at 0, so Timer1 stays
         // 60 and this block does not repeat.
-        if (min < 0 && temp <= 0)
+        if (min < 0 && seconds <= 0)
         {
             MissionFailedPannel.SetActive(true);
             Time.timeScale = 0;
