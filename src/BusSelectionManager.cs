@@ -51,7 +51,7 @@ public class BusSelectionManager : MonoBehaviour
             lockButton.SetActive(false);
         }
         bus.GetComponent<Renderer>().material.mainTexture = busTextures[busTexturesIndex];
-        Debug.Log(string.Empty + busTexturesIndex);
+        Debug.Log(busTexturesIndex);
     }
 
     public void Next()
