@@ -25,7 +25,6 @@ public class BusMovements : MonoBehaviour
         CountStopNo = 0;
         busAtSchool = false;
         busAtStop = false;
-        CountStopNo = 0;
         busObjects.SetActive(false);
     }
 
@@ -60,8 +59,7 @@ public class BusMovements : MonoBehaviour
         }
         if (KidAnimMovement.MoveBus == false)
         {
-            GetComponent<Rigidbody>().constraints = ((RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY)
-                | RigidbodyConstraints.FreezePositionZ);
+            GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePosition;
             busObjects.SetActive(true);
 
 
