@@ -25,10 +25,8 @@ public class KidAnimMovement : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         Debug.Log("Index...." + index);
-         float distBetKidAndPicPoint ;
-       
         // Measured before this frame's move, so the 0.6 check sees the previous position.
-        distBetKidAndPicPoint = Vector3.Distance(kidsPickingPoints[index].position, transform.position);
+        float distBetKidAndPicPoint = Vector3.Distance(kidsPickingPoints[index].position, transform.position);
 
         // Only the kid whose stopNo matches the current stop walks; MoveBus false holds the bus
         // and lets the door timer run.
@@ -86,7 +84,6 @@ public class KidAnimMovement : MonoBehaviour {
                         // Detached so the kid stays at school when the bus moves on; disabled, as index
                         // has passed the last point of both arrays.
                         gameObject.transform.parent = null;
-                        MoveBus = true;
                         enabled = false;
                     }
                 
