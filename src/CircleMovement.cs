@@ -3,7 +3,6 @@ using UnityEngine;
 public class CircleMovement : MonoBehaviour
 {
 	public Transform targetPoint;
-	private Vector3 point;
 	public float speedMod = 1.0f;
 	
 	// Use this for initialization
